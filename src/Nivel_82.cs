@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UnityEngine.UI;
 
 public class Nivel_82 : Nivel{//Extiende de Nivel
 

@@ -5,6 +5,9 @@ public class Nivel_cero : Nivel {
 	// Use this for initialization
 	private void Start () {
         Inicio();
+        // Sin recorrido de camara: los botones y el puntero se activan de una vez
+        GetComponent<Interfaz>().Mostrar_botones(true);
+        GetComponent<Interfaz>().Iniciar_ini_mov(true);
     }
 	
 	// Update is called once per frame

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Lluvia : MonoBehaviour
+{
+    public void Visializar_lluvia()
+    {
+        GetComponent<Renderer>().enabled = true;
+    }
+}

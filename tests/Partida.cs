@@ -1,0 +1,36 @@
+// Helpers of the tests: a level's scene from the example, played through the pointer.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Partida
+{
+    /// Builds the level's scene with its own preferences file and runs its opening (flight included).
+    public static Nivel Empezar(string nivel, float segundos = 11f)
+    {
+        Escena.Construir(nivel);
+        Anfitrion.Archivo_preferencias = Path.Combine(Path.GetTempPath(), "pruebas_" + nivel + ".txt");
+        File.Delete(Anfitrion.Archivo_preferencias);
+        Anfitrion.Correr(segundos);
+        return Logica<Nivel>();
+    }
+
+    public static T Logica<T>() => GameObject.FindGameObjectWithTag("Logica").GetComponent<T>();
+    public static MonoBehaviour Campo(int n) => Escena.Campos()[n];
+    public static GameObject Celda(int campo, int i, int j) => Escena.Celdas(Campo(campo))[i, j];
+    public static T Unidad<T>(int campo, int i, int j) where T : Component => Celda(campo, i, j)?.GetComponent<T>();
+
+    /// Drags button `boton` onto cell [i, j] of a player's field.
+    public static void Colocar(int boton, int campo, int i, int j) => Escena.Arrastrar(boton, Escena.Celda_pantalla(Campo(campo), i, j));
+    public static void Tocar(int campo, int i, int j) => Escena.Tocar(Escena.Celda_pantalla(Campo(campo), i, j));
+
+    /// Nivel_cero with the player's totem placed on [0, 0] of the first field: the level has begun.
+    public static Nivel Empezada()
+    {
+        Nivel nivel = Empezar("Nivel_cero", 0.02f);
+        Colocar(6, 0, 0, 0);
+        return nivel;
+    }
+}
