@@ -171,9 +171,9 @@ public static class Escena
         Caja(piedra, Vector3.zero, V(0.4f, 0.4f, 0.4f));
         piedra.AddComponent<Piedra>();
         piedra.SetActive(false);
-        // Alto, para ver soldados en vuelo y rocas que bajan.
+        // Alto, para ver soldados en vuelo y rocas que bajan; desde la orilla llega sobre el mar.
         var rango = Hijo(go, "Armature/Detector_resortera");
-        Caja(rango, V(0, 10, 0), V(10, 20, 10));
+        Caja(rango, V(0, 10, 0), V(18, 20, 18));
         rango.AddComponent<Deteccion_resortera>();
         return go;
     }

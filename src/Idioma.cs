@@ -70,21 +70,22 @@ public class Idioma {
     }
 
     public static Idioma Cambio_idioma(int xidi) {
+        // Keeps the current screen level across the switch.
+        Idioma actual = idioma == 1 ? espanol : ingles;
         if (xidi == 1) {
             idioma = 1;
             if (espanol == null) {
                 espanol = new Espanol();
-                // Keeps the current screen level across the switch.
-                espanol.nivel = ingles.nivel;
             }
+            espanol.nivel = actual.nivel;
             return espanol;
         }
 
         idioma = 2;
         if (ingles == null) {
             ingles = new Ingles();
-            ingles.nivel = espanol.nivel;
         }
+        ingles.nivel = actual.nivel;
         return ingles;
     }
 

@@ -170,8 +170,8 @@ public class Superficie : MonoBehaviour,Inter_superficie
                 // with 3 pairs, n=2 reads entries 2 and 3.
                 int n_azar=Random.Range(1,espacios_libres.Count/2+1);
                 float posz=((transform.position.z+(largo_superficie_z/2))-(espacios_libres[(n_azar*2)-2]*ancho_borde+(ancho_borde/2)));
-                // x here counts up from the -x edge, unlike the mapping in Update.
-                float posx=(transform.position.x-(ancho_superficie_x/2))+(espacios_libres[(n_azar*2)-1]*ancho_borde+(ancho_borde/2));
+                // x counts down from the +x edge, as in Update.
+                float posx=(transform.position.x+(ancho_superficie_x/2))-(espacios_libres[(n_azar*2)-1]*ancho_borde+(ancho_borde/2));
                 dtmp.Cargar_datos(true,new Vector3(posx,transform.position.y+0.01f,posz),identificador,0,0,this);
             }
 

@@ -186,8 +186,10 @@ namespace UnityEngine
             }
         }
 
+        /// Unity gives no order between the two objects of a contact; here the newer one hears first.
         static void Avisar(Collider a, Collider b, string mensaje)
         {
+            if (a.GetInstanceID() < b.GetInstanceID()) (a, b) = (b, a);
             foreach (Component c in a.gameObject.componentes.ToArray())
                 if (c is MonoBehaviour mb && !mb.destruido && mb.Tiene(mensaje)) Enviar(mb, mensaje, b);
             foreach (Component c in b.gameObject.componentes.ToArray())

@@ -103,18 +103,11 @@ namespace UnityEngine
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
         public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
-        public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
-            a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-            a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
-            a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
-            a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+        internal Quaternion(N.Quaternion q) : this(q.X, q.Y, q.Z, q.W) { }
+        internal N.Quaternion Num => new N.Quaternion(x, y, z, w);
 
-        public static Vector3 operator *(Quaternion q, Vector3 v)
-        {
-            Vector3 u = new Vector3(q.x, q.y, q.z);
-            Vector3 t = Vector3.Cross(u, v) * 2f;
-            return v + t * q.w + Vector3.Cross(u, t);
-        }
+        public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(a.Num * b.Num);
+        public static Vector3 operator *(Quaternion q, Vector3 v) => new Vector3(N.Vector3.Transform(v.Num, q.Num));
 
         public static bool operator ==(Quaternion a, Quaternion b) => Math.Abs(Dot(a, b)) > 0.999999f;
         public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
@@ -122,27 +115,18 @@ namespace UnityEngine
         public override int GetHashCode() => HashCode.Combine(x, y, z, w);
         public override string ToString() => $"({x:F3}, {y:F3}, {z:F3}, {w:F3})";
 
-        static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+        static float Dot(Quaternion a, Quaternion b) => N.Quaternion.Dot(a.Num, b.Num);
 
-        Quaternion Normalizado()
-        {
-            float m = (float)Math.Sqrt(Dot(this, this));
-            return m < 1e-9f ? identity : new Quaternion(x / m, y / m, z / m, w / m);
-        }
+        Quaternion Normalizado() => new Quaternion(N.Quaternion.Normalize(Num));
 
         public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
-        public static Quaternion AngleAxis(float grados, Vector3 eje)
-        {
-            eje = eje.normalized;
-            float m = grados * Mathf.Deg2Rad / 2f;
-            float s = (float)Math.Sin(m);
-            return new Quaternion(eje.x * s, eje.y * s, eje.z * s, (float)Math.Cos(m));
-        }
+        public static Quaternion AngleAxis(float grados, Vector3 eje) =>
+            new Quaternion(N.Quaternion.CreateFromAxisAngle(eje.normalized.Num, grados * Mathf.Deg2Rad));
 
         /// Unity's order: z, then x, then y.
         public static Quaternion Euler(float ex, float ey, float ez) =>
-            AngleAxis(ey, Vector3.up) * AngleAxis(ex, Vector3.right) * AngleAxis(ez, Vector3.forward);
+            new Quaternion(N.Quaternion.CreateFromYawPitchRoll(ey * Mathf.Deg2Rad, ex * Mathf.Deg2Rad, ez * Mathf.Deg2Rad));
         public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 
         public Vector3 eulerAngles
@@ -185,20 +169,17 @@ namespace UnityEngine
             x = x.normalized;
             Vector3 y = Vector3.Cross(z, x);
             var m = new N.Matrix4x4(x.x, x.y, x.z, 0, y.x, y.y, y.z, 0, z.x, z.y, z.z, 0, 0, 0, 0, 1);
-            N.Quaternion q = N.Quaternion.CreateFromRotationMatrix(m);
-            return new Quaternion(q.X, q.Y, q.Z, q.W).Normalizado();
+            return new Quaternion(N.Quaternion.CreateFromRotationMatrix(m)).Normalizado();
         }
 
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
         {
-            N.Quaternion q = N.Quaternion.Slerp(new N.Quaternion(a.x, a.y, a.z, a.w), new N.Quaternion(b.x, b.y, b.z, b.w), Mathf.Clamp01(t));
-            return new Quaternion(q.X, q.Y, q.Z, q.W).Normalizado();
+            return new Quaternion(N.Quaternion.Slerp(a.Num, b.Num, Mathf.Clamp01(t))).Normalizado();
         }
 
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {
-            N.Quaternion q = N.Quaternion.Lerp(new N.Quaternion(a.x, a.y, a.z, a.w), new N.Quaternion(b.x, b.y, b.z, b.w), Mathf.Clamp01(t));
-            return new Quaternion(q.X, q.Y, q.Z, q.W).Normalizado();
+            return new Quaternion(N.Quaternion.Lerp(a.Num, b.Num, Mathf.Clamp01(t))).Normalizado();
         }
 
         public static float Angle(Quaternion a, Quaternion b)

@@ -1,0 +1,122 @@
+// Battle units of issue 6: machine gun, slingshot and soldier, in Nivel_cero's scene from the example.
+using UnityEngine;
+using Xunit;
+
+public class Unidades_pruebas
+{
+    // An AI unit put on an enemy field as the level scripts do ([x, z] of Superficie_enemigo).
+    static T Enemigo<T>(string modelo, int x, int z) where T : Objeto
+    {
+        var go = Object.Instantiate(Resources.Load("Modelos/" + modelo) as GameObject);
+        ((Superficie_enemigo)Partida.Campo(2)).Colocar_objeto(go, z, x);
+        return go.GetComponent<T>();
+    }
+
+    // The AI's soldier launched at the player's empty cell [i, j] of field 0, as Ataque_random does.
+    static void Lanzar(Soldado sol, int i, int j)
+    {
+        var campo = (Superficie)Partida.Campo(0);
+        var datos = new Datos_ataque();
+        datos.Cargar_datos(true, Escena.Centro_celda(campo, i, j), campo.Get_id(), 0, 0, campo);
+        sol.Ataque_IA(datos);
+    }
+
+    static float Plano(Vector3 a, Vector3 b) => Vector3.Angle(new Vector3(a.x, 0, a.z), new Vector3(b.x, 0, b.z));
+
+    [Fact]
+    public void La_metralleta_se_vuelve_al_soldado_enemigo_y_le_quita_25_por_segundo()
+    {
+        Partida.Empezar("Nivel_cero", 0.02f);
+        Partida.Colocar(2, 0, 4, 0);
+        Partida.Colocar(5, 0, 2, 1);                 // a soldier of its own side, in range
+        Transform gia = Partida.Unidad<Metralleta>(0, 4, 0).transform.Find("Armature.001/Bone/gia");
+        Quaternion reposo = gia.rotation;
+        Anfitrion.Correr(1f);
+        Assert.True(Quaternion.Angle(reposo, gia.rotation) < 1f);
+
+        Soldado sol = Enemigo<Soldado>("Soldado_ene", 0, 4);
+        Lanzar(sol, 6, 1);
+        while (sol.Get_valor() == 100 && Time.time < 15) Anfitrion.Frame();
+        Assert.Equal(75, sol.Get_valor());
+        // the bullets go down the barrel's -x: it points at the soldier
+        Assert.True(Plano(gia.rotation * Vector3.left, sol.transform.position - gia.position) < 10f);
+        Anfitrion.Correr(0.9f);
+        Assert.Equal(75, sol.Get_valor());
+        Anfitrion.Correr(0.2f);
+        Assert.Equal(50, sol.Get_valor());
+        Anfitrion.Correr(2.2f);
+        Assert.True(sol.Get_caido());                 // the fourth hit
+        Anfitrion.Correr(2f);
+        Assert.True(Quaternion.Angle(reposo, gia.rotation) < 1f);    // it turned back
+        Assert.Empty(Anfitrion.Errores);
+    }
+
+    [Fact]
+    public void La_resortera_revienta_la_roca_en_vuelo_y_tumba_al_soldado_sobre_el_mar()
+    {
+        Partida.Empezar("Nivel_cero", 0.02f);
+        Random.InitState(8);                          // the rock bursts (1 in 3), the soldier falls (1 in 5)
+        Catapulta cat = Enemigo<Catapulta>("Catapulta_ene", 1, 2);
+        Partida.Colocar(4, 0, 4, 0);
+        Partida.Colocar(3, 0, 2, 1);
+        Soldado sol = Enemigo<Soldado>("Soldado_ene", 0, 4);
+        Minero minero = Partida.Unidad<Minero>(0, 2, 1);
+        var campo = (Superficie)Partida.Campo(0);
+        var datos = new Datos_ataque();
+        datos.Cargar_datos(true, minero.My_posicion(), campo.Get_id(), minero.Get_mcx(), minero.Get_mcc(), campo);
+        cat.Ataque_IA(datos);
+        Anfitrion.Correr(8f);
+        Assert.Equal(100, minero.Get_valor());        // else the rock takes 40
+
+        Lanzar(sol, 4, 1);
+        Anfitrion.Correr(7.5f);
+        Assert.Equal(90, sol.Get_valor());
+        Vector3 caida = sol.transform.position;
+        Assert.True(caida.y < -2 && caida.x > -10);   // in the sea, short of the island
+        Anfitrion.Correr(2f);
+        Assert.True(sol == null);
+        Transform tiburon = GameObject.FindGameObjectWithTag("Agua_tibu").transform.Find("tiburon");
+        Assert.True(Vector3.Distance(tiburon.position, caida) < 1f);
+        Assert.Empty(Anfitrion.Errores);
+    }
+
+    [Fact]
+    public void El_soldado_vuela_golpea_al_enemigo_mas_cercano_y_el_ave_lo_trae_a_los_10_s()
+    {
+        Partida.Empezada();
+        Partida.Logica<IA>().Detener_logica();        // the AI buys nothing meanwhile
+        Partida.Colocar(5, 0, 4, 0);
+        Soldado sol = Partida.Unidad<Soldado>(0, 4, 0);
+        Vector3 casa = sol.transform.position;
+        Minero minero = Enemigo<Minero>("Minero_ene", 2, 4);
+        Chef chef = Enemigo<Chef>("Chef_ene", 2, 6);
+        Partida.Tocar(0, 4, 0);
+        Partida.Tocar(2, 0, 4);
+        // the field holds the cell until the soldier lands (Jugador_pruebas checks the carry)
+        while (Partida.Celda(2, 0, 4) != null && Time.time < 12) Anfitrion.Frame();
+        float aterrizaje = Time.time;
+        Anfitrion.Correr(2f);                         // it walks to the nearer of the two
+        Assert.True(Vector3.Distance(sol.transform.position, minero.transform.position) < 2f);
+
+        // the swing: the club comes into the miner twice
+        Transform garrote = sol.transform.Find("Armature/Garrote");
+        Vector3 reposo = garrote.localPosition;
+        for (int golpe = 0; golpe < 2; golpe++)
+        {
+            garrote.position = minero.transform.position + Vector3.up;
+            Anfitrion.Frame();
+            garrote.localPosition = reposo;
+            Anfitrion.Frame();
+        }
+        Assert.Equal(60, minero.Get_valor());
+        Assert.Equal(100, chef.Get_valor());
+        GameObject ave = sol.transform.Find("ave").gameObject;
+        Anfitrion.Correr(aterrizaje + 9.9f - Time.time);
+        Assert.False(ave.activeSelf);
+        Anfitrion.Correr(0.2f);
+        Assert.True(ave.activeSelf);                  // back 10 s after landing
+        Anfitrion.Correr(9f);
+        Assert.True(Vector3.Distance(sol.transform.position, casa) < 0.01f);
+        Assert.Empty(Anfitrion.Errores);
+    }
+}
