@@ -57,7 +57,8 @@ namespace UnityEngine
             Impresos.Clear();
             Dibujos.Clear();
             Errores.Clear();
-            Pantalla(1400, 800);
+            Screen.width = 1400;
+            Screen.height = 800;
             Input.pulsado = Input.antes = Input.pedido = false;
             Input.posicion = Vector3.zero;
             GUI.color = Color.white;
@@ -70,12 +71,6 @@ namespace UnityEngine
         {
             recursos[ruta] = recurso;
             if (recurso is GameObject go) Salir_escena(go);
-        }
-
-        public static void Pantalla(int ancho, int alto)
-        {
-            Screen.width = ancho;
-            Screen.height = alto;
         }
 
         /// The pointer for the next frames, in screen pixels with y upward.
@@ -198,9 +193,6 @@ namespace UnityEngine
 
         internal static void Programar(MonoBehaviour mb, string nombre, float demora, float intervalo) =>
             invocaciones.Add(new Invocacion { duenio = mb, nombre = nombre, cuando = tiempo + demora, intervalo = intervalo });
-
-        internal static void Cancelar(MonoBehaviour mb, string nombre) =>
-            invocaciones.RemoveAll(i => i.duenio == mb && (nombre == null || i.nombre == nombre));
 
         static void Invocar()
         {

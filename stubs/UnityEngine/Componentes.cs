@@ -7,7 +7,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger = true;
         internal virtual Vector3 Centro => Vector3.zero;
         internal virtual Vector3 Tamano => Vector3.zero;
 
@@ -77,13 +76,6 @@ namespace UnityEngine
             return golpes.ToArray();
         }
 
-        public static bool Raycast(Ray rayo, out RaycastHit golpe, float distancia = float.PositiveInfinity)
-        {
-            RaycastHit[] todos = RaycastAll(rayo, distancia);
-            golpe = todos.Length > 0 ? todos[0] : default;
-            return todos.Length > 0;
-        }
-
         /// Slab test; a box that holds the ray's origin is not hit.
         static bool Corta(Ray r, Bounds b, out float d)
         {
@@ -122,7 +114,6 @@ namespace UnityEngine
         readonly Dictionary<string, float> valores = new Dictionary<string, float>();
         readonly Dictionary<string, Vector2> desplazamientos = new Dictionary<string, Vector2>();
         public Color color = Color.white;
-        public Texture mainTexture;
         public Vector2 mainTextureScale = Vector2.one;
         public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
 
@@ -132,7 +123,6 @@ namespace UnityEngine
             valores = new Dictionary<string, float>(m.valores);
             desplazamientos = new Dictionary<string, Vector2>(m.desplazamientos);
             color = m.color;
-            mainTexture = m.mainTexture;
             mainTextureScale = m.mainTextureScale;
             name = m.name;
         }
@@ -177,7 +167,6 @@ namespace UnityEngine
         public AudioClip clip;
         double inicio = double.NegativeInfinity;
         public void Play() { inicio = Anfitrion.tiempo; }
-        public void Stop() { inicio = double.NegativeInfinity; }
         public bool isPlaying => clip != null && Anfitrion.tiempo < inicio + clip.length;
     }
 
@@ -194,7 +183,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f;
         public float farClipPlane = 1000f;
         public Rect rect = new Rect(0, 0, 1, 1);
 
@@ -209,8 +197,6 @@ namespace UnityEngine
         }
 
         public Rect pixelRect => new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
-        public int pixelWidth => (int)pixelRect.width;
-        public int pixelHeight => (int)pixelRect.height;
         public float aspect => pixelRect.width / pixelRect.height;
         float Tangente => (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
 
@@ -230,11 +216,6 @@ namespace UnityEngine
             float nx = v.x / (v.z * Tangente * aspect), ny = v.y / (v.z * Tangente);
             return new Vector3(p.x + (nx + 1f) / 2f * p.width, p.y + (ny + 1f) / 2f * p.height, v.z);
         }
-    }
-
-    public class AnimationClip : Object
-    {
-        public float length = 1f;
     }
 
     public class AnimationState
@@ -271,8 +252,6 @@ namespace UnityEngine
             }
         }
 
-        public void AddClip(AnimationClip clip, string nombre) => this[nombre].length = clip.length;
-
         /// Stops the clips of the same layer; a clip already playing is not rewound.
         public bool Play(string nombre)
         {
@@ -286,12 +265,6 @@ namespace UnityEngine
         public void Stop()
         {
             foreach (AnimationState e in estados.Values) { e.enabled = false; e.time = 0; }
-        }
-
-        public void Stop(string nombre)
-        {
-            this[nombre].enabled = false;
-            this[nombre].time = 0;
         }
 
         public bool IsPlaying(string nombre) => estados.TryGetValue(nombre, out AnimationState e) && e.enabled;

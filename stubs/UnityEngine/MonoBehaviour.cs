@@ -121,7 +121,5 @@ namespace UnityEngine
 
         public void Invoke(string nombre, float demora) => Anfitrion.Programar(this, nombre, demora, -1f);
         public void InvokeRepeating(string nombre, float demora, float intervalo) => Anfitrion.Programar(this, nombre, demora, intervalo);
-        public void CancelInvoke() => Anfitrion.Cancelar(this, null);
-        public void CancelInvoke(string nombre) => Anfitrion.Cancelar(this, nombre);
     }
 }

@@ -24,7 +24,6 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object o) => ReferenceEquals(this, o) || (o == null && destruido);
         public override int GetHashCode() => id;
         public override string ToString() => name;
@@ -51,7 +50,6 @@ namespace UnityEngine
         {
             if (obj != null) Anfitrion.Destruir_despues(obj, t);
         }
-        public static void DestroyImmediate(Object obj) => Anfitrion.Destruir_ya(obj);
     }
 
     public class GameObject : Object
@@ -217,7 +215,6 @@ namespace UnityEngine
         public override string name { get => go.name; set => go.name = value; }
         public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type tipo) => go.GetComponent(tipo);
         public T GetComponentInChildren<T>(bool inactivos = false) => go.GetComponentInChildren<T>(inactivos);
         public T[] GetComponentsInChildren<T>(bool inactivos = false) => go.GetComponentsInChildren<T>(inactivos);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
@@ -244,8 +241,6 @@ namespace UnityEngine
 
         public Transform parent { get => padre; set => SetParent(value, true); }
         public Transform root => padre == null ? this : padre.root;
-        public int childCount => hijos.Count;
-        public Transform GetChild(int i) => hijos[i];
 
         public void SetParent(Transform nuevo, bool mantener_mundo = true)
         {
@@ -264,7 +259,6 @@ namespace UnityEngine
         public Vector3 localPosition { get => pos_local; set => pos_local = value; }
         public Quaternion localRotation { get => rot_local; set => rot_local = value; }
         public Vector3 localScale { get => escala_local; set => escala_local = value; }
-        public Vector3 localEulerAngles { get => rot_local.eulerAngles; set => rot_local = Quaternion.Euler(value); }
 
         public Vector3 position
         {
@@ -278,11 +272,7 @@ namespace UnityEngine
             set => rot_local = padre == null ? value : Quaternion.Inverse(padre.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 lossyScale => padre == null ? escala_local : Vector3.Scale(padre.lossyScale, escala_local);
-        public Vector3 forward => rotation * Vector3.forward;
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
+        public Vector3 eulerAngles => rotation.eulerAngles;
 
         public Vector3 TransformPoint(Vector3 p)
         {

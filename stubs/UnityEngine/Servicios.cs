@@ -6,8 +6,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-
     public class GUIStyleState
     {
         public Color textColor = Color.black;
@@ -18,15 +16,6 @@ namespace UnityEngine
         public int fontSize;
         public RectOffset padding = new RectOffset();
         public GUIStyleState normal = new GUIStyleState();
-        public TextAnchor alignment;
-        public GUIStyle() { }
-        public GUIStyle(GUIStyle otro)
-        {
-            fontSize = otro.fontSize;
-            padding = new RectOffset(otro.padding.left, otro.padding.right, otro.padding.top, otro.padding.bottom);
-            normal = new GUIStyleState { textColor = otro.normal.textColor };
-            alignment = otro.alignment;
-        }
     }
 
     /// Nothing is drawn: each call is kept in Anfitrion.Dibujos for the host to read.
@@ -59,7 +48,6 @@ namespace UnityEngine
     public class Time
     {
         public static float deltaTime => Anfitrion.Paso;
-        public static float fixedDeltaTime => Anfitrion.Paso;
         public static float time => (float)Anfitrion.tiempo;
     }
 
@@ -68,7 +56,6 @@ namespace UnityEngine
         public static Object Load(string camino) => Load(camino, typeof(Object));
         public static Object Load(string camino, Type tipo) =>
             Anfitrion.recursos.TryGetValue(camino, out Object o) && tipo.IsInstanceOfType(o) ? o : null;
-        public static T Load<T>(string camino) where T : Object => (T)Load(camino, typeof(T));
     }
 
     /// Kept in a plain text file, a "key<TAB>value" line each.
@@ -95,9 +82,6 @@ namespace UnityEngine
         public static bool HasKey(string clave) => Valores().ContainsKey(clave);
         public static int GetInt(string clave, int defecto = 0) => Valores().TryGetValue(clave, out string v) && int.TryParse(v, out int i) ? i : defecto;
         public static void SetInt(string clave, int valor) => Valores()[clave] = valor.ToString(CultureInfo.InvariantCulture);
-        public static string GetString(string clave, string defecto = "") => Valores().TryGetValue(clave, out string v) ? v : defecto;
-        public static void SetString(string clave, string valor) => Valores()[clave] = valor;
-        public static void DeleteKey(string clave) => Valores().Remove(clave);
         public static void DeleteAll() => Valores().Clear();
         public static void Save()
         {
