@@ -358,6 +358,8 @@ public class Soldado : Objeto, Viajables
       animacion.Play("preparado");
     }
     this.mov_ataque = false;
+    // As in Atacar: not ready again until its wait at home.
+    listo_atacar = false;
     ave.Desplazarse_soldado();
   }
   public override void Inicio_enemigo (bool xband, Inter_superficie xis, int xcc, int xcx, Vector3 xv)

@@ -63,6 +63,11 @@ public class IA_pruebas
         var libres = new[] { Escena.Centro_celda(Partida.Campo(0), 3, 0), Escena.Centro_celda(Partida.Campo(1), 3, 0) };
         for (int k = 0; k < 4; k++)
             Assert.Contains(nivel.Donde_atacar(true).punto, libres);
+        // Un soldado ya lanzado no vuelve a estar pronto para otro ataque
+        Ene(2).Colocar_objeto(Nueva("Soldado_ene"), 0, 0);
+        Assert.Equal(50, Ene(2).Ataque_random(100));
+        Assert.Equal(0, Ene(2).Ataque_random(100));
+        Ene(2).Limpiar_soldado(0, 0);
         // Sin dinero para ninguna unidad no compra nada
         for (int k = 0; k < 10; k++)
             Assert.Equal(0, nivel.Colocar_random(19));
