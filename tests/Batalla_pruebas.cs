@@ -1,37 +1,17 @@
-using System;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class Batalla_pruebas
 {
-    static GameObject Nueva(string modelo) => UnityEngine.Object.Instantiate(Resources.Load("Modelos/" + modelo) as GameObject);
-    static Superficie_enemigo Ene(int campo) => (Superficie_enemigo)Partida.Campo(campo);
-
-    // Corre frames hasta que se cumpla, a lo sumo esos segundos.
-    static void Hasta(Func<bool> condicion, float segundos)
-    {
-        for (float t = 0; t < segundos && !condicion(); t += Anfitrion.Paso) Anfitrion.Frame();
-        Assert.True(condicion());
-    }
-
     // Lo que Superficie.Buscar_punto_ia da a la IA: el lugar de una unidad y la celda de otra.
-    static Datos_ataque Datos(Objeto lugar, Objeto celda)
-    {
-        var d = new Datos_ataque();
-        d.Cargar_datos(true, lugar.My_posicion(), 1, celda.Get_mcx(), celda.Get_mcc(), (Superficie)Partida.Campo(0));
-        return d;
-    }
+    static Datos_ataque Datos(Objeto lugar, Objeto celda) => Partida.Datos(lugar.My_posicion(), celda.Get_mcx(), celda.Get_mcc());
 
     // Catapultas de la IA en la primera columna de su primer campo, con su roca lista.
     static Catapulta[] Catapultas(int n)
     {
         var catapultas = new Catapulta[n];
         for (int k = 0; k < n; k++)
-        {
-            Ene(2).Colocar_objeto(Nueva("Catapulta_ene"), 0, k);
-            catapultas[k] = Partida.Unidad<Catapulta>(2, k, 0);
-        }
+            catapultas[k] = Partida.Enemigo<Catapulta>("Catapulta_ene", k, 0);
         Anfitrion.Frame();
         return catapultas;
     }
@@ -51,7 +31,7 @@ public class Batalla_pruebas
         catapultas[1].Ataque_IA(Datos(minero, totem));   // cae sobre el minero, pero es la celda del totem
 
         float alto = 0;
-        Hasta(() => { alto = Mathf.Max(alto, roca.transform.position.y); return minero.Get_valor() < 100; }, 7);
+        Assert.True(Partida.Hasta(() => { alto = Mathf.Max(alto, roca.transform.position.y); return minero.Get_valor() < 100; }, 7));
         Assert.True(alto > 30);
         Assert.Equal(minero.My_posicion().x, roca.transform.position.x, 1f);
         Anfitrion.Correr(2f);
@@ -80,9 +60,9 @@ public class Batalla_pruebas
         catapultas[0].Ataque_IA(Datos(totem, totem));
         catapultas[1].Ataque_IA(Datos(chef, chef));
 
-        Hasta(() => chef.Get_caido(), 7);
+        Assert.True(Partida.Hasta(() => chef.Get_caido(), 7));
         Assert.True(chef.GetComponent<Animation>().IsPlaying("Caida"));
-        Hasta(() => totem.Get_valor() < 100, 2);
+        Assert.True(Partida.Hasta(() => totem.Get_valor() < 100, 2));
         // El totem recibe la mitad: 80, con su barra a 0.8
         Assert.Equal(80, totem.Get_valor());
         Assert.True(lienzo.enabled);
@@ -108,14 +88,13 @@ public class Batalla_pruebas
         Nivel nivel = Partida.Empezada();
         Partida.Logica<IA>().Detener_logica();
         PlayerPrefs.SetInt("cant_niveles", 0);
-        Ene(2).Colocar_objeto(Nueva("Totem_1"), 3, 1);
-        Totem_1 totem = Partida.Unidad<Totem_1>(2, 1, 3);
+        Totem_1 totem = Partida.Enemigo<Totem_1>("Totem_1", 1, 3);
         totem.Set_vida_max(20);                 // una roca le quita 20
         Partida.Colocar(0, 0, 2, 1);
         Partida.Tocar(0, 2, 1);
         Partida.Tocar(2, 1, 3);
 
-        Hasta(() => totem.Get_caido(), 7);
+        Assert.True(Partida.Hasta(() => totem.Get_caido(), 7));
         AudioSource audio = nivel.GetComponent<AudioSource>();
         Assert.Same(nivel.fanfaria, audio.clip);
         Assert.True(audio.isPlaying);

@@ -1,24 +1,8 @@
-using System;
 using UnityEngine;
 using Xunit;
 
 public class Efectos_pruebas
 {
-    /// Frames until the condition holds, for at most `segundos`.
-    static bool Hasta(Func<bool> condicion, float segundos)
-    {
-        for (float t = 0; t < segundos && !condicion(); t += Anfitrion.Paso) Anfitrion.Frame();
-        return condicion();
-    }
-
-    /// A unit of the AI put on its first field as the level scripts do.
-    static T Enemigo<T>(string modelo, int xcc, int xcx) where T : Component
-    {
-        GameObject go = UnityEngine.Object.Instantiate(Resources.Load("Modelos/" + modelo) as GameObject);
-        ((Superficie_enemigo)Partida.Campo(2)).Colocar_objeto(go, xcc, xcx);
-        return go.GetComponent<T>();
-    }
-
     [Fact]
     public void El_nivel_7_truena_con_rayos_y_llueve_en_la_vista_enemiga()
     {
@@ -26,7 +10,7 @@ public class Efectos_pruebas
         AudioSource audio = Partida.Logica<AudioSource>();
         foreach (AudioClip trueno in new[] { nivel.trueno_1, nivel.trueno_2 })
         {
-            Assert.True(Hasta(() => nivel.rayo.intensity > 0, 10.1f));
+            Assert.True(Partida.Hasta(() => nivel.rayo.intensity > 0, 10.1f));
             Assert.Same(trueno, audio.clip);
             Assert.True(audio.isPlaying);
             Anfitrion.Correr(1.1f);
@@ -55,15 +39,15 @@ public class Efectos_pruebas
     public void La_roca_echa_humo_y_el_totem_caido_queda_humeando()
     {
         Partida.Empezada();
-        Totem_1 totem = Enemigo<Totem_1>("Totem_1", 1, 2);
-        Enemigo<Totem_1>("Totem_1", 3, 0);        // a second one: the level goes on
+        Totem_1 totem = Partida.Enemigo<Totem_1>("Totem_1", 2, 1);
+        Partida.Enemigo<Totem_1>("Totem_1", 0, 3);        // a second one: the level goes on
         totem.Set_vida_max(20);                   // one rock (40, halved for a totem) fells it
         Vector3 lugar = totem.transform.position;
         Partida.Colocar(0, 0, 1, 1);
         Partida.Tocar(0, 1, 1);
         Partida.Tocar(2, 2, 1);
         GameObject humo = Partida.Unidad<Catapulta>(0, 1, 1).transform.Find("Roca_pequena/Humo").gameObject;
-        Assert.True(Hasta(() => humo.activeSelf, 7f));
+        Assert.True(Partida.Hasta(() => humo.activeSelf, 7f));
 
         GameObject roto = Partida.Celda(2, 2, 1);
         Assert.Equal("Humo", roto.name);
@@ -84,12 +68,10 @@ public class Efectos_pruebas
         GameObject fogonazo = Partida.Unidad<Metralleta>(0, 2, 1).transform.Find("Armature.001/Bone/gia/Explosion").gameObject;
         Assert.False(fogonazo.activeSelf);
         // An AI soldier flies to the cell beside it, into its range.
-        var destino = new Datos_ataque();
-        destino.Cargar_datos(true, Escena.Centro_celda(Partida.Campo(0), 2, 2), 1, 2, 2, (Superficie)Partida.Campo(0));
-        Enemigo<Soldado>("Soldado_ene", 0, 0).Ataque_IA(destino);
+        Partida.Enemigo<Soldado>("Soldado_ene", 0, 0).Ataque_IA(Partida.Datos(Escena.Centro_celda(Partida.Campo(0), 2, 2), 2, 2));
         for (int disparo = 0; disparo < 2; disparo++)
         {
-            Assert.True(Hasta(() => fogonazo.activeSelf, disparo == 0 ? 8f : 1f));
+            Assert.True(Partida.Hasta(() => fogonazo.activeSelf, disparo == 0 ? 8f : 1f));
             Anfitrion.Correr(0.2f);
             Assert.False(fogonazo.activeSelf);
         }

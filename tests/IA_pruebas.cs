@@ -4,7 +4,6 @@ using Xunit;
 
 public class IA_pruebas
 {
-    static GameObject Nueva(string modelo) => Object.Instantiate(Resources.Load("Modelos/" + modelo) as GameObject);
     static Superficie_enemigo Ene(int campo) => (Superficie_enemigo)Partida.Campo(campo);
     static int Precio(Objeto o) => o is Catapulta ? 35 : o is Metralleta ? 30 : o is Resortera ? 25 : o is Soldado ? 50 : 20;
 
@@ -13,8 +12,7 @@ public class IA_pruebas
     {
         Partida.Empezada();
         IA ia = Partida.Logica<IA>();
-        Ene(2).Colocar_objeto(Nueva("Catapulta_ene"), 2, 1);
-        Catapulta catapulta = Partida.Unidad<Catapulta>(2, 1, 2);
+        Catapulta catapulta = Partida.Enemigo<Catapulta>("Catapulta_ene", 1, 2);
         Random.InitState(3);
 
         // A los 3 s compra una unidad a un espacio libre y la paga (tenía 51)
@@ -64,7 +62,7 @@ public class IA_pruebas
         for (int k = 0; k < 4; k++)
             Assert.Contains(nivel.Donde_atacar(true).punto, libres);
         // Un soldado ya lanzado no vuelve a estar pronto para otro ataque
-        Ene(2).Colocar_objeto(Nueva("Soldado_ene"), 0, 0);
+        Partida.Enemigo<Soldado>("Soldado_ene", 0, 0);
         Assert.Equal(50, Ene(2).Ataque_random(100));
         Assert.Equal(0, Ene(2).Ataque_random(100));
         Ene(2).Limpiar_soldado(0, 0);
@@ -92,8 +90,8 @@ public class IA_pruebas
         ia.Detener_logica();
         Partida.Colocar(3, 0, 1, 0);
         Partida.Colocar(1, 0, 1, 1);
-        Ene(2).Colocar_objeto(Nueva("Minero_ene"), 0, 0);
-        Ene(2).Colocar_objeto(Nueva("Chef_ene"), 1, 0);
+        Partida.Enemigo<Minero>("Minero_ene", 0, 0);
+        Partida.Enemigo<Chef>("Chef_ene", 0, 1);
         (int, int, int, int) Cuentas() => (jugador.Get_dinero(), jugador.Get_energia(), ia.Get_dinero(), ia.Get_energia());
 
         // Cada 2 s: 1 de base más 1 por minero (dinero) y 1 por cocinero (energía)

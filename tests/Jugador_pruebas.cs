@@ -58,7 +58,7 @@ public class Jugador_pruebas
         Partida.Empezada();
         Jugador jugador = Partida.Logica<Jugador>();
         Partida.Colocar(0, 0, 1, 1);
-        Objeto minero = Enemigo("Minero_ene", 1, 2);
+        Objeto minero = Partida.Enemigo<Objeto>("Minero_ene", 1, 2);
 
         Partida.Tocar(0, 1, 1);
         Assert.Equal(50, jugador.Get_energia());
@@ -94,7 +94,7 @@ public class Jugador_pruebas
         Jugador jugador = Partida.Logica<Jugador>();
         Partida.Colocar(5, 0, 1, 1);
         Soldado soldado = Partida.Unidad<Soldado>(0, 1, 1);
-        Enemigo("Minero_ene", 1, 2);
+        Partida.Enemigo<Objeto>("Minero_ene", 1, 2);
         Partida.Tocar(0, 1, 1);
 
         // Celda ocupada mientras el soldado espera: sonido de error y ninguna orden.
@@ -159,13 +159,8 @@ public class Jugador_pruebas
     // n catapultas de la IA lanzan su roca a la vez a una unidad del primer campo, como las lanza Ataque_IA.
     static void Lanzar_rocas(int n, Objeto objetivo)
     {
-        Superficie campo = (Superficie)Partida.Campo(0);
         for (int i = 0; i < n; i++)
-        {
-            Datos_ataque datos = new Datos_ataque();
-            datos.Cargar_datos(true, objetivo.My_posicion(), campo.Get_id(), objetivo.Get_mcx(), objetivo.Get_mcc(), campo);
-            Enemigo("Catapulta_ene", i % 4, i / 4).Ataque_IA(datos);
-        }
+            Partida.Enemigo<Objeto>("Catapulta_ene", i % 4, i / 4).Ataque_IA(Partida.Datos(objetivo.My_posicion(), objetivo.Get_mcx(), objetivo.Get_mcc()));
     }
 
     // Unidades en los campos del jugador.
@@ -176,13 +171,5 @@ public class Jugador_pruebas
             foreach (GameObject go in Escena.Celdas(Partida.Campo(c)))
                 if (go != null) n++;
         return n;
-    }
-
-    // Una unidad de la IA en la celda [x, z] del primer campo enemigo, como la ponen los niveles.
-    static Objeto Enemigo(string modelo, int x, int z)
-    {
-        GameObject go = Object.Instantiate(Resources.Load("Modelos/" + modelo) as GameObject);
-        ((Superficie_enemigo)Partida.Campo(2)).Colocar_objeto(go, z, x);
-        return go.GetComponent<Objeto>();
     }
 }

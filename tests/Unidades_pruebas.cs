@@ -4,22 +4,8 @@ using Xunit;
 
 public class Unidades_pruebas
 {
-    // An AI unit put on an enemy field as the level scripts do ([x, z] of Superficie_enemigo).
-    static T Enemigo<T>(string modelo, int x, int z) where T : Objeto
-    {
-        var go = Object.Instantiate(Resources.Load("Modelos/" + modelo) as GameObject);
-        ((Superficie_enemigo)Partida.Campo(2)).Colocar_objeto(go, z, x);
-        return go.GetComponent<T>();
-    }
-
     // The AI's soldier launched at the player's empty cell [i, j] of field 0, as Ataque_random does.
-    static void Lanzar(Soldado sol, int i, int j)
-    {
-        var campo = (Superficie)Partida.Campo(0);
-        var datos = new Datos_ataque();
-        datos.Cargar_datos(true, Escena.Centro_celda(campo, i, j), campo.Get_id(), 0, 0, campo);
-        sol.Ataque_IA(datos);
-    }
+    static void Lanzar(Soldado sol, int i, int j) => sol.Ataque_IA(Partida.Datos(Escena.Centro_celda(Partida.Campo(0), i, j), 0, 0));
 
     static float Plano(Vector3 a, Vector3 b) => Vector3.Angle(new Vector3(a.x, 0, a.z), new Vector3(b.x, 0, b.z));
 
@@ -34,7 +20,7 @@ public class Unidades_pruebas
         Anfitrion.Correr(1f);
         Assert.True(Quaternion.Angle(reposo, gia.rotation) < 1f);
 
-        Soldado sol = Enemigo<Soldado>("Soldado_ene", 0, 4);
+        Soldado sol = Partida.Enemigo<Soldado>("Soldado_ene", 0, 4);
         Lanzar(sol, 6, 1);
         while (sol.Get_valor() == 100 && Time.time < 15) Anfitrion.Frame();
         Assert.Equal(75, sol.Get_valor());
@@ -56,15 +42,12 @@ public class Unidades_pruebas
     {
         Partida.Empezar("Nivel_cero", 0.02f);
         Random.InitState(8);                          // the rock bursts (1 in 3), the soldier falls (1 in 5)
-        Catapulta cat = Enemigo<Catapulta>("Catapulta_ene", 1, 2);
+        Catapulta cat = Partida.Enemigo<Catapulta>("Catapulta_ene", 1, 2);
         Partida.Colocar(4, 0, 4, 0);
         Partida.Colocar(3, 0, 2, 1);
-        Soldado sol = Enemigo<Soldado>("Soldado_ene", 0, 4);
+        Soldado sol = Partida.Enemigo<Soldado>("Soldado_ene", 0, 4);
         Minero minero = Partida.Unidad<Minero>(0, 2, 1);
-        var campo = (Superficie)Partida.Campo(0);
-        var datos = new Datos_ataque();
-        datos.Cargar_datos(true, minero.My_posicion(), campo.Get_id(), minero.Get_mcx(), minero.Get_mcc(), campo);
-        cat.Ataque_IA(datos);
+        cat.Ataque_IA(Partida.Datos(minero.My_posicion(), minero.Get_mcx(), minero.Get_mcc()));
         Anfitrion.Correr(8f);
         Assert.Equal(100, minero.Get_valor());        // else the rock takes 40
 
@@ -88,8 +71,8 @@ public class Unidades_pruebas
         Partida.Colocar(5, 0, 4, 0);
         Soldado sol = Partida.Unidad<Soldado>(0, 4, 0);
         Vector3 casa = sol.transform.position;
-        Minero minero = Enemigo<Minero>("Minero_ene", 2, 4);
-        Chef chef = Enemigo<Chef>("Chef_ene", 2, 6);
+        Minero minero = Partida.Enemigo<Minero>("Minero_ene", 2, 4);
+        Chef chef = Partida.Enemigo<Chef>("Chef_ene", 2, 6);
         Partida.Tocar(0, 4, 0);
         Partida.Tocar(2, 0, 4);
         // the field holds the cell until the soldier lands (Jugador_pruebas checks the carry)
