@@ -206,15 +206,10 @@ namespace UnityEngine
             }
         }
 
-        internal static void Entrar_escena(GameObject go)
-        {
-            go.en_escena = true;
-            escena.Add(go);
-        }
+        internal static void Entrar_escena(GameObject go) => escena.Add(go);
 
         static void Salir_escena(GameObject go)
         {
-            go.en_escena = false;
             escena.Remove(go);
             foreach (Transform h in go.transform.hijos) Salir_escena(h.gameObject);
         }

@@ -27,7 +27,7 @@ namespace UnityEngine
             }
         }
 
-        internal bool Activo => enabled && !destruido && gameObject.activeInHierarchy && gameObject.en_escena;
+        internal bool Activo => enabled && !destruido && gameObject.activeInHierarchy;
     }
 
     public class BoxCollider : Collider
@@ -99,14 +99,11 @@ namespace UnityEngine
         }
     }
 
-    public class Texture : Object
-    {
-        public int width, height;
-    }
+    public class Texture : Object { }
 
     public class Texture2D : Texture
     {
-        public Texture2D(int ancho, int alto) { width = ancho; height = alto; }
+        public Texture2D(int ancho, int alto) { }
     }
 
     public class Material : Object

@@ -22,7 +22,6 @@ namespace UnityEngine
         internal bool terminada;
         internal double reanudar;
         internal long cuadro_espera;
-        internal Coroutine esperando;
 
         /// Runs the routine up to its next yield and notes what it waits for.
         internal void Avanzar()
@@ -34,14 +33,12 @@ namespace UnityEngine
             if (!sigue) { terminada = true; return; }
             object espera = rutina.Current;
             reanudar = 0;
-            esperando = null;
             cuadro_espera = Anfitrion.cuadro + 1;
             if (espera is WaitForSeconds w) reanudar = Anfitrion.tiempo + w.segundos;
-            else if (espera is Coroutine c) esperando = c;
         }
 
         internal bool Lista() =>
-            Anfitrion.cuadro >= cuadro_espera && Anfitrion.tiempo >= reanudar - 1e-6 && (esperando == null || esperando.terminada);
+            Anfitrion.cuadro >= cuadro_espera && Anfitrion.tiempo >= reanudar - 1e-6;
     }
 
     public class MonoBehaviour : Behaviour

@@ -55,7 +55,6 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> componentes = new List<Component>();
-        internal bool en_escena;
         bool activo = true;
         public string tag = "Untagged";
 
