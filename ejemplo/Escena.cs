@@ -102,6 +102,11 @@ public static class Escena
     static GameObject Minero(string nombre)
     {
         var go = Unidad<Minero>(nombre);
+        go.GetComponent<AudioSource>().clip = Sonido("Golpe_pico");
+        // El golpe del pico, a media cavada: su sonido y su polvo.
+        var cabar = new AnimationClip();
+        cabar.AddEvent(new AnimationEvent { functionName = "Simbolo_dinero", time = 0.5f });
+        go.GetComponent<Animation>().AddClip(cabar, "Cabar_2");
         Arte(Hijo(go, "Cara", 0, 1.2f, 0.4f));
         Arte(Hijo(go, "Polvo", 0, 0.2f, 0.6f)).AddComponent<Polvo>();
         return go;
@@ -198,6 +203,7 @@ public static class Escena
         garrote.tag = "Garrote";
         Caja(garrote, Vector3.zero, V(0.2f, 0.2f, 0.7f));
         garrote.AddComponent<Garrote>();
+        garrote.AddComponent<Garrote_animado>();
         var rango = Hijo(go, "Deteccion_soldados");
         Caja(rango, V(0, 1, 0), V(12, 4, 12));
         rango.AddComponent<Deteccion_soldados>();
@@ -501,5 +507,31 @@ public class Hueso : MonoBehaviour
     void Update()
     {
         transform.localRotation = reposo;
+    }
+}
+
+/// <summary>
+/// Lo que el clip "atacar" hace con el garrote del soldado (el stand-in no mueve huesos): a lo
+/// largo del clip va hacia adelante, entra en la unidad que el soldado tiene enfrente (a menos de
+/// 2) y vuelve a su reposo; cada vuelta del clip es un golpe.
+/// </summary>
+public class Garrote_animado : MonoBehaviour
+{
+    public float alcance = 1.6f;
+    Vector3 reposo;
+    Animation animacion;
+
+    void Start()
+    {
+        reposo = transform.localPosition;
+        animacion = GetComponentInParent<Animation>();
+    }
+
+    void Update()
+    {
+        float avance = 0f;
+        if (animacion.IsPlaying("atacar"))
+            avance = 1f - Mathf.Abs(2f * animacion["atacar"].time / animacion["atacar"].length - 1f);
+        transform.localPosition = reposo + Vector3.forward * (alcance * avance);
     }
 }

@@ -50,7 +50,7 @@ public class Interfaz : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             int xboton = Boton_puntero();
-            if (xboton > -1 && nivel.Dinero_elemento(xboton))
+            if (xboton > -1 && Boton_activo(xboton))
             {
                 boton_presionado = xboton;
                 nivel.Objeto_selecionado(xboton);
@@ -129,6 +129,12 @@ public class Interfaz : MonoBehaviour
         return xboton;
     }
 
+    // Until the first totem stands only the totem (6) is offered; then what the player can pay.
+    private bool Boton_activo(int xboton)
+    {
+        return nivel.Dinero_elemento(xboton) && (xboton == 6 || !jugador.Get_Inicio_nivel());
+    }
+
     private void OnGUI()
     {
         if (mostrar_botones)
@@ -141,8 +147,8 @@ public class Interfaz : MonoBehaviour
                 {
                     continue;
                 }
-                // Dimmed while the player can't pay it.
-                if (nivel.Dinero_elemento(i))
+                // Dimmed while it can't be taken.
+                if (Boton_activo(i))
                 {
                     GUI.color = Color.white;
                 }

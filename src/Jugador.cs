@@ -118,6 +118,11 @@ public class Jugador : Player
         Inicio_nivel = xinicio;
     }
 
+    public bool Get_Inicio_nivel()
+    {
+        return Inicio_nivel;
+    }
+
     protected override void Cambiar_color_energia()
     {
         intefaz.Cambiar_color_energia();

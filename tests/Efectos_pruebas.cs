@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -62,8 +63,9 @@ public class Efectos_pruebas
     [Fact]
     public void La_metralleta_muestra_su_fogonazo_en_cada_disparo()
     {
-        // Before the totem the AI sleeps and can't send the soldier elsewhere.
-        Partida.Empezar("Nivel_cero", 0.02f);
+        // The AI stopped: it can't send the soldier elsewhere.
+        Partida.Empezada();
+        Partida.Logica<IA>().Detener_logica();
         Partida.Colocar(2, 0, 2, 1);
         GameObject fogonazo = Partida.Unidad<Metralleta>(0, 2, 1).transform.Find("Armature.001/Bone/gia/Explosion").gameObject;
         Assert.False(fogonazo.activeSelf);
@@ -75,6 +77,39 @@ public class Efectos_pruebas
             Anfitrion.Correr(0.2f);
             Assert.False(fogonazo.activeSelf);
         }
+        Assert.Empty(Anfitrion.Errores);
+    }
+
+    [Fact]
+    public void El_minero_golpea_con_sonido_y_polvo_una_vez_por_cavada_hasta_que_cae()
+    {
+        Partida.Empezada();
+        Partida.Logica<IA>().Detener_logica();
+        Partida.Colocar(3, 0, 1, 1);
+        Minero minero = Partida.Unidad<Minero>(0, 1, 1);
+        AudioSource sonido = minero.GetComponent<AudioSource>();
+        Transform polvo = minero.transform.Find("Polvo");
+        float inicio = Time.time;
+        // Two 12.5 s dig cycles: "Cabar_2" strikes once in each, and its dust is gone 0.18 s later.
+        var golpes = new List<float>();
+        while (Time.time < inicio + 25f)
+        {
+            bool quieto = polvo.localScale.x <= 10;
+            Anfitrion.Frame();
+            if (quieto && polvo.localScale.x > 10)
+            {
+                golpes.Add(Time.time - inicio);
+                Assert.True(sonido.isPlaying);
+                Anfitrion.Correr(0.2f);
+                Assert.Equal(Vector3.zero, polvo.localScale);
+            }
+        }
+        Assert.Equal(2, golpes.Count);
+        Assert.Equal(12.5f, golpes[1] - golpes[0], 1);
+        // Fallen at the start of the third dig, before its strike: no more.
+        Anfitrion.Correr(0.1f);
+        minero.Mi_caida();
+        Assert.False(Partida.Hasta(() => polvo.localScale.x > 0 || sonido.isPlaying, 1.5f));
         Assert.Empty(Anfitrion.Errores);
     }
 }

@@ -14,9 +14,18 @@ public class Jugador_pruebas
         Anfitrion.Correr(4f);
         Assert.Equal(0, ia.Get_energia());
 
+        // Before the totem only its button is offered: the miner's shows dimmed and places nothing.
+        bool Tenue(int i) => Anfitrion.Dibujos.Exists(d => d.textura != null && d.rect.y == i * (Screen.height / 9) && d.color.a < 1);
+        Assert.True(Tenue(3));
+        Assert.False(Tenue(6));
+        Partida.Colocar(3, 0, 2, 0);
+        Assert.Null(Partida.Celda(0, 2, 0));
+        Assert.Equal(350, jugador.Get_dinero());
+
         Partida.Colocar(6, 0, 2, 1);
         Assert.NotNull(Partida.Unidad<Totem_2>(0, 2, 1));
         Assert.Equal(50, jugador.Get_dinero());
+        Assert.False(Tenue(3));
         Assert.Equal(50, ia.Get_energia());
         Anfitrion.Correr(2f);
         Assert.Equal(51, jugador.Get_dinero());

@@ -1,6 +1,7 @@
 // Helpers of the tests: a level's scene from the example, played through the pointer.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +27,10 @@ static class Partida
     /// Drags button `boton` onto cell [i, j] of a player's field.
     public static void Colocar(int boton, int campo, int i, int j) => Escena.Arrastrar(boton, Escena.Celda_pantalla(Campo(campo), i, j));
     public static void Tocar(int campo, int i, int j) => Escena.Tocar(Escena.Celda_pantalla(Campo(campo), i, j));
+
+    /// The player's money, set as Jugador.Start sets it.
+    public static void Dinero(int dinero) =>
+        typeof(Player).GetMethod("Set_dinero", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Logica<Jugador>(), new object[] { dinero });
 
     /// An AI unit on cell [x, z] of the AI's first field, put there as the level scripts do.
     public static T Enemigo<T>(string modelo, int x, int z) where T : Component

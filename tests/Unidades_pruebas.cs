@@ -12,7 +12,9 @@ public class Unidades_pruebas
     [Fact]
     public void La_metralleta_se_vuelve_al_soldado_enemigo_y_le_quita_25_por_segundo()
     {
-        Partida.Empezar("Nivel_cero", 0.02f);
+        Partida.Empezada();
+        Partida.Logica<IA>().Detener_logica();
+        Partida.Dinero(80);
         Partida.Colocar(2, 0, 4, 0);
         Partida.Colocar(5, 0, 2, 1);                 // a soldier of its own side, in range
         Transform gia = Partida.Unidad<Metralleta>(0, 4, 0).transform.Find("Armature.001/Bone/gia");
@@ -40,7 +42,8 @@ public class Unidades_pruebas
     [Fact]
     public void La_resortera_revienta_la_roca_en_vuelo_y_tumba_al_soldado_sobre_el_mar()
     {
-        Partida.Empezar("Nivel_cero", 0.02f);
+        Partida.Empezada();
+        Partida.Logica<IA>().Detener_logica();
         Random.InitState(8);                          // the rock bursts (1 in 3), the soldier falls (1 in 5)
         Catapulta cat = Partida.Enemigo<Catapulta>("Catapulta_ene", 1, 2);
         Partida.Colocar(4, 0, 4, 0);
@@ -81,17 +84,12 @@ public class Unidades_pruebas
         Anfitrion.Correr(2f);                         // it walks to the nearer of the two
         Assert.True(Vector3.Distance(sol.transform.position, minero.transform.position) < 2f);
 
-        // the swing: the club comes into the miner twice
-        Transform garrote = sol.transform.Find("Armature/Garrote");
-        Vector3 reposo = garrote.localPosition;
-        for (int golpe = 0; golpe < 2; golpe++)
-        {
-            garrote.position = minero.transform.position + Vector3.up;
-            Anfitrion.Frame();
-            garrote.localPosition = reposo;
-            Anfitrion.Frame();
-        }
-        Assert.Equal(60, minero.Get_valor());
+        // each play of "atacar" (1 s) swings the club into the miner once: 20 a swing
+        Assert.True(Partida.Hasta(() => minero.Get_valor() < 80, 2f));
+        float golpe = Time.time;
+        Assert.True(Partida.Hasta(() => minero.Get_valor() < 60, 1.5f));
+        Assert.Equal(1f, Time.time - golpe, 1);
+        Assert.Equal(40, minero.Get_valor());
         Assert.Equal(100, chef.Get_valor());
         GameObject ave = sol.transform.Find("ave").gameObject;
         Anfitrion.Correr(aterrizaje + 9.9f - Time.time);

@@ -140,7 +140,7 @@ namespace UnityEngine
                 if (mb.iniciado && mb.Activo && mb.Tiene(nombre)) Enviar(mb, nombre);
         }
 
-        static void Enviar(MonoBehaviour mb, string nombre, params object[] argumentos) => Ejecutar(() => mb.Llamar(nombre, argumentos));
+        internal static void Enviar(MonoBehaviour mb, string nombre, params object[] argumentos) => Ejecutar(() => mb.Llamar(nombre, argumentos));
 
         static void Ejecutar(Action accion)
         {

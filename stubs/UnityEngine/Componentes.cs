@@ -215,6 +215,18 @@ namespace UnityEngine
         }
     }
 
+    public class AnimationEvent
+    {
+        public string functionName;
+        public float time;
+    }
+
+    public class AnimationClip : Object
+    {
+        internal readonly List<AnimationEvent> eventos = new List<AnimationEvent>();
+        public void AddEvent(AnimationEvent evento) => eventos.Add(evento);
+    }
+
     public class AnimationState
     {
         public string name;
@@ -223,9 +235,10 @@ namespace UnityEngine
         public float time;
         public float length = 1f;
         public bool enabled;
+        internal AnimationClip clip;
     }
 
-    /// Plays named clips for their length; no bone is moved.
+    /// Plays named clips for their length and sends their events; no bone is moved.
     public class Animation : Behaviour
     {
         Dictionary<string, AnimationState> estados = new Dictionary<string, AnimationState>();
@@ -235,7 +248,7 @@ namespace UnityEngine
             var a = (Animation)base.Copia();
             a.estados = new Dictionary<string, AnimationState>();
             foreach (var e in estados)
-                a.estados[e.Key] = new AnimationState { name = e.Value.name, layer = e.Value.layer, speed = e.Value.speed, length = e.Value.length };
+                a.estados[e.Key] = new AnimationState { name = e.Value.name, layer = e.Value.layer, speed = e.Value.speed, length = e.Value.length, clip = e.Value.clip };
             return a;
         }
 
@@ -248,6 +261,8 @@ namespace UnityEngine
                 return e;
             }
         }
+
+        public void AddClip(AnimationClip clip, string nombre) => this[nombre].clip = clip;
 
         /// Stops the clips of the same layer; a clip already playing is not rewound.
         public bool Play(string nombre)
@@ -275,12 +290,19 @@ namespace UnityEngine
             }
         }
 
+        /// An event is sent to the object's scripts when the playing clip's time passes it.
         internal void Avanzar(float dt)
         {
-            foreach (AnimationState e in estados.Values)
+            foreach (AnimationState e in new List<AnimationState>(estados.Values))
             {
                 if (!e.enabled) continue;
+                float antes = e.time;
                 e.time += dt * e.speed;
+                if (e.clip != null)
+                    foreach (AnimationEvent ev in e.clip.eventos)
+                        if (antes <= ev.time && ev.time < e.time)
+                            foreach (Component c in gameObject.componentes.ToArray())
+                                if (c is MonoBehaviour mb && mb.Tiene(ev.functionName)) Anfitrion.Enviar(mb, ev.functionName);
                 if (e.time > e.length || e.time < 0) { e.enabled = false; e.time = 0; }
             }
         }
