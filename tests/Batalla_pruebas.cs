@@ -19,8 +19,7 @@ public class Batalla_pruebas
     [Fact]
     public void La_roca_vuela_y_quita_40_en_su_celda()
     {
-        Partida.Empezada();
-        Partida.Logica<IA>().Detener_logica();
+        Partida.Empezada_sin_ia();
         Partida.Colocar(3, 0, 1, 1);
         Minero minero = Partida.Unidad<Minero>(0, 1, 1);
         Totem_2 totem = Partida.Unidad<Totem_2>(0, 0, 0);
@@ -48,8 +47,7 @@ public class Batalla_pruebas
     [Fact]
     public void La_vida_baja_se_muestra_cae_o_se_recupera()
     {
-        Partida.Empezada();
-        Partida.Logica<IA>().Detener_logica();
+        Partida.Empezada_sin_ia();
         Partida.Colocar(1, 0, 1, 1);
         Totem_2 totem = Partida.Unidad<Totem_2>(0, 0, 0);
         Chef chef = Partida.Unidad<Chef>(0, 1, 1);
@@ -85,8 +83,7 @@ public class Batalla_pruebas
     [Fact]
     public void Caer_el_ultimo_totem_de_la_IA_gana_el_nivel()
     {
-        Nivel nivel = Partida.Empezada();
-        Partida.Logica<IA>().Detener_logica();
+        Nivel nivel = Partida.Empezada_sin_ia();
         PlayerPrefs.SetInt("cant_niveles", 0);
         Totem_1 totem = Partida.Enemigo<Totem_1>("Totem_1", 1, 3);
         totem.Set_vida_max(20);                 // una roca le quita 20

@@ -64,8 +64,7 @@ public class Efectos_pruebas
     public void La_metralleta_muestra_su_fogonazo_en_cada_disparo()
     {
         // The AI stopped: it can't send the soldier elsewhere.
-        Partida.Empezada();
-        Partida.Logica<IA>().Detener_logica();
+        Partida.Empezada_sin_ia();
         Partida.Colocar(2, 0, 2, 1);
         GameObject fogonazo = Partida.Unidad<Metralleta>(0, 2, 1).transform.Find("Armature.001/Bone/gia/Explosion").gameObject;
         Assert.False(fogonazo.activeSelf);
@@ -83,8 +82,7 @@ public class Efectos_pruebas
     [Fact]
     public void El_minero_golpea_con_sonido_y_polvo_una_vez_por_cavada_hasta_que_cae()
     {
-        Partida.Empezada();
-        Partida.Logica<IA>().Detener_logica();
+        Partida.Empezada_sin_ia();
         Partida.Colocar(3, 0, 1, 1);
         Minero minero = Partida.Unidad<Minero>(0, 1, 1);
         AudioSource sonido = minero.GetComponent<AudioSource>();

@@ -63,4 +63,12 @@ static class Partida
         Colocar(6, 0, 0, 0);
         return nivel;
     }
+
+    /// As Empezada, with the AI stopped: it buys and attacks nothing.
+    public static Nivel Empezada_sin_ia()
+    {
+        Nivel nivel = Empezada();
+        Logica<IA>().Detener_logica();
+        return nivel;
+    }
 }

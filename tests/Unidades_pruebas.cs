@@ -12,8 +12,7 @@ public class Unidades_pruebas
     [Fact]
     public void La_metralleta_se_vuelve_al_soldado_enemigo_y_le_quita_25_por_segundo()
     {
-        Partida.Empezada();
-        Partida.Logica<IA>().Detener_logica();
+        Partida.Empezada_sin_ia();
         Partida.Dinero(80);
         Partida.Colocar(2, 0, 4, 0);
         Partida.Colocar(5, 0, 2, 1);                 // a soldier of its own side, in range
@@ -42,8 +41,7 @@ public class Unidades_pruebas
     [Fact]
     public void La_resortera_revienta_la_roca_en_vuelo_y_tumba_al_soldado_sobre_el_mar()
     {
-        Partida.Empezada();
-        Partida.Logica<IA>().Detener_logica();
+        Partida.Empezada_sin_ia();
         Random.InitState(8);                          // the rock bursts (1 in 3), the soldier falls (1 in 5)
         Catapulta cat = Partida.Enemigo<Catapulta>("Catapulta_ene", 1, 2);
         Partida.Colocar(4, 0, 4, 0);
@@ -69,8 +67,7 @@ public class Unidades_pruebas
     [Fact]
     public void El_soldado_vuela_golpea_al_enemigo_mas_cercano_y_el_ave_lo_trae_a_los_10_s()
     {
-        Partida.Empezada();
-        Partida.Logica<IA>().Detener_logica();        // the AI buys nothing meanwhile
+        Partida.Empezada_sin_ia();        // the AI buys nothing meanwhile
         Partida.Colocar(5, 0, 4, 0);
         Soldado sol = Partida.Unidad<Soldado>(0, 4, 0);
         Vector3 casa = sol.transform.position;
