@@ -149,10 +149,9 @@ public static class Escena
         cuerpo.AddComponent<Complemento_metralleta>();
         var gia = Hijo(go, "Armature.001/Bone/gia", 0, 1, 0);
         gia.AddComponent<Hueso>();
-        // La bala avanza 2.5 por frame por su -x: su caja se alarga hacia atrás para no saltarse a nadie.
         var bala = Arte(Hijo(gia, "Bala"));
         bala.tag = "Proyectil";
-        Caja(bala, V(1.6f, 0, 0), V(3.2f, 0.4f, 0.4f));
+        Caja(bala, V(0, 0, 0), V(0.4f, 0.4f, 0.4f));
         bala.AddComponent<Bala>();
         bala.SetActive(false);
         Arte(Hijo(gia, "Explosion", -0.8f, 0, 0)).AddComponent<Explosion>();

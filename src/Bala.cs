@@ -24,7 +24,7 @@ public class Bala : Proyectil
         if (Get_atacando() == true)
         {
             // Moves along local -X only while the bullet is flagged as attacking.
-            this.transform.Translate(Vector3.left / (Time.deltaTime * speed));
+            this.transform.Translate(Vector3.left * (Time.deltaTime * speed));
         }
     }
 

@@ -13,6 +13,7 @@ public class Chef : Objeto
     private Animation animacion;
     private Material material_cara;
     private bool probar;
+    private Coroutine rutina_probar;
 
 
     // Start is called before the first frame update
@@ -31,7 +32,7 @@ public class Chef : Objeto
 
     /// <summary>
     /// Loops every 10 seconds until probar is false; the last loop still finishes its wait before
-    /// the coroutine ends.
+    /// the coroutine ends. Ex_golpeado starts it again.
     /// </summary>
     IEnumerator Provar_sopa()
     {
@@ -41,6 +42,7 @@ public class Chef : Objeto
             animacion.Play("Cocinar");
             yield return new WaitForSeconds(10f);
         }
+        rutina_probar = null;
         yield break;
     }
 
@@ -75,7 +77,7 @@ public class Chef : Objeto
         probar = true;
         material_cara = transform.Find("Cabeza").GetComponent<Renderer>().material;
         animacion = GetComponent<Animation>();
-        StartCoroutine(Provar_sopa());
+        rutina_probar = StartCoroutine(Provar_sopa());
         // Higher layers override lower ones, so the fall clip beats the hit clip, which beats
         // tasting.
         GetComponent<Animation>()["Provar"].layer = 1;
@@ -116,5 +118,9 @@ public class Chef : Objeto
         animacion.Play("Cocinar");
         material_cara.SetTextureOffset("_MainTex", new Vector2(0.5f, 0f));
         probar = true;
+        if (rutina_probar == null)
+        {
+            rutina_probar = StartCoroutine(Provar_sopa());
+        }
     }
 }

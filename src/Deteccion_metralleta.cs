@@ -64,7 +64,9 @@ public class Deteccion_metralleta : MonoBehaviour
                 if (retorno.GetInstanceID() == sol.GetInstanceID())
                 {
                     retorno = null;
-                    // With none left, retorno stays null and null is passed on as the target.
+                    // Destroyed entries (equal to null) are dropped first. With none left, retorno
+                    // stays null and null is passed on as the target.
+                    objetos_enemigos.RemoveAll(objeto => objeto == null);
                     if (objetos_enemigos.Count > 0)
                     {
                         // Linear search for the nearest remaining enemy; 999999 acts as no

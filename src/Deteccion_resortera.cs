@@ -119,9 +119,8 @@ public class Deteccion_resortera : MonoBehaviour
                         }
                         else
                         {
-                            // Removing while indexing forward shifts the next entry into slot i,
-                            // so that entry is skipped this pass.
-                            objetos_enemigos.Remove(go);
+                            // Removing shifts the next entry into slot i, so i steps back to it.
+                            objetos_enemigos.RemoveAt(i--);
                         }
                     }
 

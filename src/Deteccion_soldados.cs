@@ -159,13 +159,13 @@ public class Deteccion_soldados : MonoBehaviour
                 if (retorno != null && retorno.GetInstanceID() == obj.GetInstanceID())
                 {
                     retorno = null;
-                    // Unlike Enemigo_cercano, this pass does not skip destroyed entries.
+                    // As in Enemigo_cercano, destroyed entries (equal to null) are skipped.
                     if (objetos_enemigos.Count > 0)
                     {
                         float dis = 999999, dis_aux;
                         foreach (Objeto objeto in objetos_enemigos)
                         {
-                            if (objeto.Atacable())
+                            if (objeto != null && objeto.Atacable())
                             {
                                 dis_aux = Vector3.Distance(soldado.transform.position, objeto.transform.position);
                                 if (dis_aux < dis)

@@ -12,6 +12,7 @@ public class Minero : Objeto
     AudioSource audio_propio;
     Material material_cara;
     bool idle_break;
+    Coroutine rutina_idle;
     Polvo polvo;
     // Start is called before the first frame update
     void Start()
@@ -28,7 +29,7 @@ public class Minero : Objeto
     IEnumerator Idle_break()
     {
         // The loop checks idle_break only once per full 12.5-second cycle. Clearing the flag ends
-        // the coroutine after the current waits finish.
+        // the coroutine after the current waits finish; Ex_golpeado starts it again.
         while (idle_break)
         {
             animacion.Play("Cabar_2");
@@ -36,6 +37,7 @@ public class Minero : Objeto
             animacion.Play("Secarse");
             yield return new WaitForSeconds(2.5f);
         }
+        rutina_idle = null;
     }
 
     private void Cargar()
@@ -44,7 +46,7 @@ public class Minero : Objeto
         animacion = GetComponent<Animation>();
         Set_vida_max(100f);
         idle_break = true;
-        StartCoroutine(Idle_break());
+        rutina_idle = StartCoroutine(Idle_break());
         material_cara = transform.Find("Cara").GetComponent<Renderer>().material;
         // Higher layers take priority, so falling beats being hit, and being hit beats the
         // drying-off animation.
@@ -116,5 +118,9 @@ public class Minero : Objeto
         material_cara.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
         animacion.Play("Cabar_2");
         idle_break = true;
+        if (rutina_idle == null)
+        {
+            rutina_idle = StartCoroutine(Idle_break());
+        }
     }
 }

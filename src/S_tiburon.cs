@@ -69,8 +69,7 @@ public class S_tiburon : MonoBehaviour
                     }
                 }
                 transform.position = Vector3.Slerp(transform.position,destino.transform.position,Time.deltaTime * 10 / Vector3.Distance(transform.position,destino.transform.position));
-                // Holds an angle measured from the world origin, not a distance.
-                distancia=Vector3.Angle(transform.position,destino.transform.position);
+                distancia=Vector3.Distance(transform.position,destino.transform.position);
                 // The IsPlaying check keeps the attack clip from restarting every frame.
                 if(distancia<0.1f && !animacion.IsPlaying("Ataque"))
                 {   

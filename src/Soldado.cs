@@ -556,8 +556,10 @@ public class Soldado : Objeto, Viajables
 
     fase = 0;
     detector.Nuevo_enemigo();
-    // The cell is released on landing, so other attackers can target it while this soldier fights.
+    // The cell is released on landing, so other attackers can target it while this soldier fights;
+    // it is released once, and the flight home is not taken for another landing.
     super_ene.Limpiar_soldado(ene_mcc, ene_mcx);
+    super_ene = null;
 
 
     //restart time

@@ -179,9 +179,9 @@ public class Superficie_enemigo : MonoBehaviour, Inter_superficie {
                 int xrandom = Random.Range (1, (espacios_libres.Count / 2)+1);
                 Objeto xobjeto = objetos [espacios_libres [(xrandom * 2) - 2], espacios_libres [(xrandom * 2) - 1]].GetComponent<Objeto> ();
                 if (xobjeto.Desplazado()) {
-                    // An attack only happens when the remaining budget covers its cost; the budget
-                    // is not reduced inside the loop, so several attacks can together exceed xene.
-                    if (xene >= nivel.Ene_soldado ()) {
+                    // An attack only happens when what is left of the budget, after the attacks
+                    // already launched here, covers its cost.
+                    if (xene - xcostoAtaque >= nivel.Ene_soldado ()) {
                         Datos_ataque xdato_ataque = nivel.Donde_atacar (xobjeto.Desplazado());
                         if (xdato_ataque.seleccionado) {
                             xobjeto.Ataque_IA (xdato_ataque);
@@ -189,7 +189,7 @@ public class Superficie_enemigo : MonoBehaviour, Inter_superficie {
                         }
                     }
                 }else{
-                    if (xene >= nivel.Ene_catapulta ()) {
+                    if (xene - xcostoAtaque >= nivel.Ene_catapulta ()) {
                         Datos_ataque xdato_ataque = nivel.Donde_atacar (xobjeto.Desplazado());
                         if (xdato_ataque.seleccionado) {
                             xobjeto.Ataque_IA (xdato_ataque);
@@ -292,13 +292,11 @@ public class Superficie_enemigo : MonoBehaviour, Inter_superficie {
                     yy = vcont;
                     xx = vdist;
                 }
-                // The array here is indexed as [xcc+xx, xcx+yy], the reverse order of the bounds
-                // checks.
-                if(xcx+yy>=0 && xcc+xx>=0 && xcx+yy<espacios_x && xcc+xx<espacios_z && objetos[xcc+xx, xcx+yy]!=null){
-                    Objeto xobjeto = objetos[xcc+xx, xcx+yy].GetComponent<Objeto> ();
+                if(xcx+yy>=0 && xcc+xx>=0 && xcx+yy<espacios_x && xcc+xx<espacios_z && objetos[xcx+yy, xcc+xx]!=null){
+                    Objeto xobjeto = objetos[xcx+yy, xcc+xx].GetComponent<Objeto> ();
                     // Keeps the strongest standing unit of the other side within the current ring.
                     if(xobjeto.Get_bando() && xobjeto.Valor_rival() > xrival_masC && !xobjeto.Get_caido()){//si encontro un objeto distinto hacia el a)que esta arriba, b)algun valor mayor y c)que no este caido. Y lo ordena de mayor a menor
-                        vobjetivo = objetos[xcc+xx, xcx+yy];
+                        vobjetivo = objetos[xcx+yy, xcc+xx];
                         xrival_masC = xobjeto.Valor_rival();
                     }
                 }
@@ -315,8 +313,8 @@ public class Superficie_enemigo : MonoBehaviour, Inter_superficie {
                 // With no soldier given, the one stored at the cell attacks and its cell is
                 // cleared.
                 if (xobj == null) {
-                    objetos [xcc, xcx].GetComponent<Objeto>().coor_ataque(vobjetivo.transform.position);
-                    objetos [xcc, xcx] = null;
+                    objetos [xcx, xcc].GetComponent<Objeto>().coor_ataque(vobjetivo.transform.position);
+                    objetos [xcx, xcc] = null;
                 }else{
                     xobj.coor_ataque (vobjetivo.transform.position);
                 }

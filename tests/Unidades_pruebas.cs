@@ -27,6 +27,11 @@ public class Unidades_pruebas
         Assert.Equal(75, sol.Get_valor());
         // the bullets go down the barrel's -x: it points at the soldier
         Assert.True(Plano(gia.rotation * Vector3.left, sol.transform.position - gia.position) < 10f);
+        Transform bala = gia.Find("Bala");
+        Assert.True(Partida.Hasta(() => bala.gameObject.activeSelf, 1f));
+        Vector3 salida = bala.position;
+        Anfitrion.Frame();
+        Assert.Equal(0.4f, Vector3.Distance(salida, bala.position), 1);    // 20 units a second
         Anfitrion.Correr(0.9f);
         Assert.Equal(75, sol.Get_valor());
         Anfitrion.Correr(0.2f);
@@ -35,6 +40,26 @@ public class Unidades_pruebas
         Assert.True(sol.Get_caido());                 // the fourth hit
         Anfitrion.Correr(2f);
         Assert.True(Quaternion.Angle(reposo, gia.rotation) < 1f);    // it turned back
+        Assert.Empty(Anfitrion.Errores);
+    }
+
+    [Fact]
+    public void La_metralleta_pasa_del_soldado_destruido_al_siguiente_cuando_su_blanco_cae()
+    {
+        Partida.Empezada_sin_ia();
+        Partida.Colocar(2, 0, 4, 0);
+        Soldado sol = Partida.Enemigo<Soldado>("Soldado_ene", 0, 4);
+        Soldado otro = Partida.Enemigo<Soldado>("Soldado_ene", 1, 4);
+        Soldado tercero = Partida.Enemigo<Soldado>("Soldado_ene", 2, 4);
+        Lanzar(sol, 6, 1);
+        Anfitrion.Correr(0.5f);
+        Lanzar(otro, 5, 2);
+        Anfitrion.Correr(2.5f);
+        Lanzar(tercero, 7, 0);
+        Assert.True(Partida.Hasta(() => sol.Get_valor() < 100, 10f));    // the first one in is the target
+        Object.Destroy(otro.gameObject);              // the nearer one goes without leaving the range
+        Assert.True(Partida.Hasta(() => sol.Get_caido(), 4f));
+        Assert.True(Partida.Hasta(() => tercero.Get_valor() < 100, 1.5f));
         Assert.Empty(Anfitrion.Errores);
     }
 
@@ -95,6 +120,25 @@ public class Unidades_pruebas
         Assert.True(ave.activeSelf);                  // back 10 s after landing
         Anfitrion.Correr(9f);
         Assert.True(Vector3.Distance(sol.transform.position, casa) < 0.01f);
+        Assert.Empty(Anfitrion.Errores);
+    }
+
+    [Fact]
+    public void El_soldado_pasa_de_la_unidad_destruida_a_la_siguiente_cuando_su_blanco_se_va()
+    {
+        Partida.Empezada_sin_ia();
+        Partida.Colocar(5, 0, 4, 0);
+        Soldado sol = Partida.Unidad<Soldado>(0, 4, 0);
+        Soldado blanco = Partida.Enemigo<Soldado>("Soldado_ene", 1, 4);
+        Minero minero = Partida.Enemigo<Minero>("Minero_ene", 2, 4);
+        Chef chef = Partida.Enemigo<Chef>("Chef_ene", 2, 6);
+        Partida.Tocar(0, 4, 0);
+        Partida.Tocar(2, 0, 4);
+        Assert.True(Partida.Hasta(() => Partida.Celda(2, 0, 4) == null, 12f));
+        Anfitrion.Correr(0.5f);
+        Object.Destroy(minero.gameObject);            // the nearer one goes without leaving the range
+        Lanzar(blanco, 6, 1);                         // the target flies off
+        Assert.True(Partida.Hasta(() => chef.Get_valor() < 100, 6f));
         Assert.Empty(Anfitrion.Errores);
     }
 }
