@@ -128,7 +128,6 @@ public class Unidades_pruebas
     {
         Partida.Empezada_sin_ia();
         Partida.Colocar(5, 0, 4, 0);
-        Soldado sol = Partida.Unidad<Soldado>(0, 4, 0);
         Soldado blanco = Partida.Enemigo<Soldado>("Soldado_ene", 1, 4);
         Minero minero = Partida.Enemigo<Minero>("Minero_ene", 2, 4);
         Chef chef = Partida.Enemigo<Chef>("Chef_ene", 2, 6);
